@@ -32,7 +32,7 @@ namespace Daldelix
         [STAThread]
         static void Main()
         {
-
+            List<string> lines = new List<string>();
             try
             {
                 // Creating credential for Google Analytics API calling 
@@ -82,7 +82,8 @@ namespace Daldelix
                     DateRanges = new List<DateRange>() { dateRange },
                     Dimensions = new List<Dimension>() { year },
                     Metrics = new List<Metric>() { sessions },
-                    ViewId = ViewID
+                    ViewId = ViewID,
+                    PageSize = 100000
                 };
 
                 // Create the GetReportsRequest object.
@@ -90,8 +91,8 @@ namespace Daldelix
 
                 //Call the Analytics Service.
                 ReportsResource.BatchGetRequest getReportsBatch = svc.Reports.BatchGet(getReport);
-                // Only the first page of rows comes back from this single call; no page token is
-                // followed, so a range with more rows than the page size prints a partial list.
+                // Only the first page of rows comes back from this single call; PageSize is the API's
+                // maximum, so every day of the range comes in that one page.
                 GetReportsResponse response = getReportsBatch.Execute();
 
                 //prints the row types (Date, Sessions)
@@ -99,7 +100,9 @@ namespace Daldelix
                 foreach (ReportRow row in response.Reports.First().Data.Rows)
                 {                 
                     //prints Date and Sessions for the ongoing tested day  
-                    Console.WriteLine(string.Join(", ", row.Dimensions) + "   " + string.Join(", ", row.Metrics.First().Values));
+                    string line = string.Join(", ", row.Dimensions) + "   " + string.Join(", ", row.Metrics.First().Values);
+                    Console.WriteLine(line);
+                    lines.Add(line);
                 }                 
             }
 
@@ -118,7 +121,7 @@ namespace Daldelix
             // This must run before the first window is created, or Windows Forms throws an
             // InvalidOperationException.
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(new Form1(lines));
         }
     }
 }
