@@ -37,7 +37,7 @@ namespace Daldelix
             {
                 // Creating credential for Google Analytics API calling 
                 // This file is the credential for accessing the Google APIs
-                var md = @"YOUR_SERVICE_ACCOUNT_KEY.json";
+                var keyFile = @"YOUR_SERVICE_ACCOUNT_KEY.json";
                 // The view ID is passed as given; the request expects the numeric view ID, with no
                 // "ga:" prefix.
                 var ViewID = "YOUR_VIEW_ID";
@@ -46,7 +46,7 @@ namespace Daldelix
                 GoogleCredential credential;
                 // The key file path is relative, so it is resolved against the working directory,
                 // not the executable's folder.
-                using (var stream = new FileStream(md, FileMode.Open, FileAccess.Read))
+                using (var stream = new FileStream(keyFile, FileMode.Open, FileAccess.Read))
                 {
                     // Adding required scopes
                     string[] scopes = { AnalyticsReportingService.Scope.AnalyticsReadonly };
@@ -70,18 +70,18 @@ namespace Daldelix
                 DateRange dateRange = new DateRange() { StartDate = "2017-07-01", EndDate = "2020-07-31" };
 
                 // Create the Metrics object.
-                Metric sessions = new Metric { Expression = "ga:pageviews", Alias = "Sessions" };
+                Metric pageViews = new Metric { Expression = "ga:pageviews", Alias = "Sessions" };
 
 
                 //Create the Dimensions object.
-                Dimension year = new Dimension { Name = "ga:date" };
+                Dimension date = new Dimension { Name = "ga:date" };
 
                 // Create the ReportRequest object.
                 ReportRequest reportRequest = new ReportRequest
                 {
                     DateRanges = new List<DateRange>() { dateRange },
-                    Dimensions = new List<Dimension>() { year },
-                    Metrics = new List<Metric>() { sessions },
+                    Dimensions = new List<Dimension>() { date },
+                    Metrics = new List<Metric>() { pageViews },
                     ViewId = ViewID,
                     PageSize = 100000
                 };
